@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections.Generic;
-using GameClient;
 using LuaInterface;
 using SLua;
 
@@ -104,15 +103,17 @@ public class ITweenAlpha : MonoBehaviour
     }
 
     /// <summary>
-    /// Every tween calls this on each of its updates, and the counter is only reset in PlayForward.
-    /// So the count equals the total only once, and onUpdateCallback fires at most once per
-    /// PlayForward.
+    /// Every tween calls this on each of its updates. onUpdateCallback fires once all of them have
+    /// updated, and the count starts again for the next round.
     /// </summary>
     public void SingleUpdate()
     {
         m_tmpUpdateCnt++;
         if (m_tmpUpdateCnt == m_lstObj.Count)
+        {
+            m_tmpUpdateCnt = 0;
             OnLuaSetUpdate();
+        }
     }
 
     /// <summary>

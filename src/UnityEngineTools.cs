@@ -356,9 +356,9 @@ public class UnityEngineTools
         Vector3 vec2 = linePoint2 - linePoint1;
         Vector3 sp = Vector3.Project(vec1, vec2);
         // Uses Pythagoras: the distance is the squared length minus the squared projection.
-        // Rounding can make the difference slightly negative, giving NaN when the point lies on
-        // the line.
-        return Mathf.Sqrt(Mathf.Pow(Vector3.Magnitude(vec1), 2) - Mathf.Pow(Vector3.Magnitude(sp), 2));
+        // Rounding can make the difference slightly negative for a point on the line, so it is
+        // clamped at zero.
+        return Mathf.Sqrt(Mathf.Max(0, Mathf.Pow(Vector3.Magnitude(vec1), 2) - Mathf.Pow(Vector3.Magnitude(sp), 2)));
     }
 
     /// <summary>
