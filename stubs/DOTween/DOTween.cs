@@ -9,7 +9,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, OutQuad }
+    public enum Ease { Linear, OutQuad }
 
     public class Tween
     {
