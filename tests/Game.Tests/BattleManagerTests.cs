@@ -56,6 +56,7 @@ end");
         [Fact]
         public void APressOffUiSendsClickScreenOnceAndItsReleaseClickUpScreen()
         {
+            Object.DestroyImmediate(events.gameObject);
             Mouse(true, 10, 10);
             Frames(3);
             Mouse(false, 10, 10);
