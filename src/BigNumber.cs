@@ -22,19 +22,20 @@ public class BigNumber
 
     public void SetValue(string value)
     {
-        SetDigits(value.ToCharArray(), value.Length);
+        Reserve(value.Length);
+        value.CopyTo(0, _digits, 0, _length);
     }
 
     public void SetValue(BigNumber value)
     {
-        SetDigits(value._digits, value._length);
+        Reserve(value._length);
+        System.Array.Copy(value._digits, _digits, _length);
     }
 
-    private void SetDigits(char[] digits, int length)
+    private void Reserve(int length)
     {
         if (_digits == null || _digits.Length < length)
             _digits = new char[length];
-        System.Array.Copy(digits, _digits, length);
         _length = length;
     }
 
