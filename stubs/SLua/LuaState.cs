@@ -108,7 +108,7 @@ end";
             }
         }
 
-        public object doString(string str) => Result(L.LoadString(str, str.Length > 40 ? str.Substring(0, 40) : str));
+        public object doString(string str) => Result(L.LoadString(str));
 
         public object doFile(string fn) => Result(L.LoadFile(fn));
 
