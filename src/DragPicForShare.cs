@@ -30,6 +30,8 @@ public class DragPicForShare : UnityEngine.MonoBehaviour,IBeginDragHandler,IEven
     public float sencetive = 1.0f;
 
     private Vector2 startPos = new Vector2();
+    // The pointer's position at the last OnDrag, so each OnDrag adds only its own movement.
+    private Vector2 lastPos = new Vector2();
 
     private bool bMove = false;
 
@@ -41,14 +43,15 @@ public class DragPicForShare : UnityEngine.MonoBehaviour,IBeginDragHandler,IEven
     public void OnBeginDrag(PointerEventData eventData)
     {
         startPos = eventData.position;
-
+        lastPos = startPos;
     }
 
     public void OnDrag(PointerEventData eventData)
     {
         Vector2 v= eventData.position;
         // The new x is clamped to min_X..max_X.
-        float newx = transform.localPosition.x + (v.x - startPos.x) * sencetive;
+        float newx = transform.localPosition.x + (v.x - lastPos.x) * sencetive;
+        lastPos = v;
         if (newx >= max_X)
             newx = max_X;
         else if (newx <= min_X)

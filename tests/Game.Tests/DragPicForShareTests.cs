@@ -28,7 +28,10 @@ namespace Game.Tests
         public void DraggingLeftPastHalfOfMinXSelectsTheLastPicture()
         {
             strip.OnBeginDrag(At(500));
+            strip.OnDrag(At(400));
+            Assert.Equal(1, strip.nowSelectIndex);
             strip.OnDrag(At(300));
+            Assert.Equal(-200f, strip.transform.localPosition.x);
             Assert.Equal(2, strip.nowSelectIndex);
             Assert.Equal(new[] { false, false, true }, strip.selectList.Select(s => s.activeSelf));
         }
