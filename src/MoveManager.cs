@@ -148,8 +148,9 @@ public class MoveManager : Singleton<MoveManager>
     void Update()
 	 {
 		deltaTime = Time.deltaTime;
-		// Finished jobs are collected and removed after the loop, because a Dictionary cannot be
-		// changed while it is enumerated.
+		// Finished jobs are collected and removed after the loop, and their callbacks run there,
+		// because a Dictionary cannot be changed while it is enumerated and a callback may start
+		// or stop moves.
 		enumerator=workerDic.GetEnumerator();
 		_listData.Clear ();
 		int len = workerDic.Count;
@@ -167,13 +168,6 @@ public class MoveManager : Singleton<MoveManager>
 						// rounding in the per-frame steps leaves no gap.
 						tmpData.tfPlayer.localPosition = tmpData.endPos;
 						tmpData.bStartMove = false;
-						if (tmpData.onFinish != null) {
-							tmpData.onFinish (tmpData.tfPlayer.gameObject, tmpData.iParam);
-						}
-
-						// Clearing the reference keeps the pooled cell from holding the transform.
-						tmpData.tfPlayer = null;
-
 					} else {
 						// Each step is speed * deltaTime along the remaining direction. The
 						// normalized zero vector is zero, so an object already at the target does
@@ -189,8 +183,18 @@ public class MoveManager : Singleton<MoveManager>
 		if (_listData.Count > 0) {
 			int len2 = _listData.Count;
 			for (int i = 0; i < len2; i++) {
-				PoolsMgr.getInstance().RecycleOne(workerDic[_listData[i]]);
+				// An earlier callback may have stopped this job, or restarted it on a new target.
+				if (!workerDic.TryGetValue (_listData [i], out tmpData) || (tmpData.bStartMove && tmpData.tfPlayer != null))
+					continue;
+				PoolsMgr.getInstance().RecycleOne(tmpData);
 				workerDic.Remove (_listData [i]);
+				// Clearing the reference keeps the pooled cell from holding the transform; the job is
+				// gone first, so a callback that moves the same object starts a new one.
+				Transform tfPlayer = tmpData.tfPlayer;
+				tmpData.tfPlayer = null;
+				if (tfPlayer != null && tmpData.onFinish != null) {
+					tmpData.onFinish (tfPlayer.gameObject, tmpData.iParam);
+				}
 			}
 		}
 	}
