@@ -12,10 +12,11 @@ public class baseTrigger2D :  MonoBehaviour {
         this.rigidbody2D = this.gameObject.GetComponent<Rigidbody2D>();
 
         // A Rigidbody2D is added if missing, since Unity sends 2D trigger messages only when one
-        // side has one.
+        // side has one. It is kinematic, so the object stays put and gravity does not pull it.
         if (this.rigidbody2D == null)
         {
             this.rigidbody2D = this.gameObject.AddComponent<Rigidbody2D>();
+            this.rigidbody2D.isKinematic = true;
         }
 
 	}

@@ -45,7 +45,10 @@ namespace UnityEngine
         public GameObject gameObject => collider.gameObject;
     }
 
-    public class Rigidbody2D : Component { }
+    public class Rigidbody2D : Component
+    {
+        public bool isKinematic { get; set; }
+    }
 
     public class Collider2D : Behaviour { }
 
