@@ -24,21 +24,24 @@ public class People :  MonoBehaviour {
 	// Use this for initialization
 	void Awake ()
     {
-        this._rigidbody =    this.gameObject.GetComponent<Rigidbody>() ?? this.gameObject.AddComponent<Rigidbody>();
-        this._boxCollider =  this.gameObject.GetComponent<BoxCollider>() ?? this.gameObject.AddComponent<BoxCollider>();
+        // Compared with == null, not ??, so that Unity's null for a missing component counts.
+        this._rigidbody =    this.gameObject.GetComponent<Rigidbody>();
+        if (this._rigidbody == null) this._rigidbody = this.gameObject.AddComponent<Rigidbody>();
+        this._boxCollider =  this.gameObject.GetComponent<BoxCollider>();
+        if (this._boxCollider == null) this._boxCollider = this.gameObject.AddComponent<BoxCollider>();
     }
 	
 	// Update is called once per frame
 	void Update () {
         // Status 2 stands on the target: it copies the target's x, z and rotation but keeps its
-        // own height.
+        // own height. Once the target is destroyed it stays where it is.
         if (this.status == 2)
         {
             if (this._followTar != null)
             {
                 this.transform.rotation = this._followTar.rotation;
+                this.transform.position = new Vector3( this._followTar.position.x,  this.transform.position.y,  this._followTar.position.z);
             }
-            this.transform.position = new Vector3( this._followTar.position.x,  this.transform.position.y,  this._followTar.position.z);
         }
 	}
 
