@@ -116,10 +116,10 @@ public class PoolsMgr : Utils.Singleton<PoolsMgr>
                  for (int i = 0; i < createCount; i++)
                  {
                      PoolsCellBase oCell = createFunc();
-                     oCell.poolName = poolName;
 
                      if (oCell != null)
                      {
+                         oCell.poolName = poolName;
                          oPool.list_unactive.Add(oCell);
                      }
 
