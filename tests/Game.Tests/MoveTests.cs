@@ -78,6 +78,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MoveManagerCallbacksMayChainStartAndStopMoves()
+        {
+            var moves = MoveManager.getInstance();
+            var go = new GameObject("mover");
+            var other = new GameObject("other");
+            var third = new GameObject("third");
+            var calls = new List<int>();
+            moves.StartMove(go, new Vector3(1, 0, 0), 1, (g, p) =>
+            {
+                calls.Add(p);
+                moves.StartMove(g, new Vector3(1, 1, 0), 1, (g2, p2) => calls.Add(p2), 2);
+                moves.StartMove(other, new Vector3(0, 1, 0), 1, null, 0);
+                moves.StopMove(third);
+            }, 1);
+            moves.StartMove(third, new Vector3(100, 0, 0), 1, null, 0);
+            Frames(6, 0.5f);
+            Assert.Equal(new[] { 1, 2 }, calls);
+            Assert.Equal(new Vector3(1, 1, 0), go.transform.localPosition);
+            Assert.Equal(new Vector3(0, 1, 0), other.transform.localPosition);
+            Assert.Equal(new Vector3(1.5f, 0, 0), third.transform.localPosition);
+        }
+
+        [Fact]
         public void PeopleJumpsFreezesAndStandsOnItsTarget()
         {
             var people = Make<People>();
@@ -95,6 +118,11 @@ namespace Game.Tests
             Host.Frame(1 / 60f);
             Assert.Equal(new Vector3(4, 5, 6), people.transform.position);
             Assert.Equal(new Vector3(0, 0, 1), people.transform.rotation * Vector3.left);
+
+            Object.DestroyImmediate(target.gameObject);
+            people.transform.position = new Vector3(1, 5, 1);
+            Host.Frame(1 / 60f);
+            Assert.Equal(new Vector3(1, 5, 1), people.transform.position);
         }
 
         [Fact]
@@ -123,7 +151,7 @@ namespace Game.Tests
         {
             var trigger = Make<baseTrigger2D>();
             Host.Frame(1 / 60f);
-            Assert.NotNull(trigger.GetComponent<Rigidbody2D>());
+            Assert.True(trigger.GetComponent<Rigidbody2D>().isKinematic);
             var coin = Make<Collider2D>("coin");
             var seen = new List<string>();
             trigger.OnEnterCallBack = g => seen.Add("enter " + g.name);
