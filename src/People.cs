@@ -74,8 +74,7 @@ public class People :  MonoBehaviour {
     {
         // value is a RigidbodyConstraints bit mask. For example, 14 freezes all position axes and
         // 112 freezes all rotation.
-        RigidbodyConstraints type = (RigidbodyConstraints)(RigidbodyConstraints.ToObject(typeof(RigidbodyConstraints), value));
-        this._rigidbody.constraints = type;
+        this._rigidbody.constraints = (RigidbodyConstraints)value;
     }
     public void SetForbidTrigger(bool bSwitch)
     {
