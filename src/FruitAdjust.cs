@@ -27,16 +27,15 @@ public class FruitAdjust : MonoBehaviour {
 		float _mContainerPosY144 = -567.0f;
 		float expandHeight=_root.sizeDelta.y;
 		// Change in y per unit of height. For the bottom bar: (-645 - -571) / 144 ≈ -0.514.
-		float k=(_mBottomPosY144 - _mBottomPosY40) / (float)(144);
-		float t=(_mBottomLeftPosY144 - _mBottomLeftPosY40) / (float)(144);
-		float m=(_mContainerPosY144 - _mContainerPosY40) / (float)(144);
-		// Linear in height, anchored at 1136 on the first set of values. Those values appear again
-		// here as literals and must be changed together with the variables. Example: height 1280
+		float k=(_mBottomPosY144 - _mBottomPosY40) / 144.0f;
+		float t=(_mBottomLeftPosY144 - _mBottomLeftPosY40) / 144.0f;
+		float m=(_mContainerPosY144 - _mContainerPosY40) / 144.0f;
+		// Linear in height, anchored at 1136 on the first set of values. Example: height 1280
 		// gives bottom y = 144 × -0.514 - 571 = -645, the second value. Heights outside 1136..1280
 		// extend the same line.
-		float _tempBottomPosY= (expandHeight - 1136.0f) * k - 571.0f;
-		float _tempBottomLeftPosY= (expandHeight - 1136.0f) * t -  399.0f;
-		float _tempContainerPosY= (expandHeight - 1136.0f) * m -  537.0f;
+		float _tempBottomPosY= (expandHeight - 1136.0f) * k + _mBottomPosY40;
+		float _tempBottomLeftPosY= (expandHeight - 1136.0f) * t + _mBottomLeftPosY40;
+		float _tempContainerPosY= (expandHeight - 1136.0f) * m + _mContainerPosY40;
 		_mBottom.anchoredPosition = new Vector2(_mBottom.anchoredPosition.x, _tempBottomPosY);
 		_mBottomLeft.anchoredPosition = new Vector2(_mBottomLeft.anchoredPosition.x, _tempBottomLeftPosY);
 		_mContainer.anchoredPosition = new Vector2(_mContainer.anchoredPosition.x, _tempContainerPosY);
