@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using DG.Tweening;
 
 [CustomLuaClass]
-public class DragPicForShare : UnityEngine.MonoBehaviour,IBeginDragHandler,IEventSystemHandler,IDragHandler,IEndDragHandler {
+public class DragPicForShare : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragHandler {
 
     public delegate void MoveCompleteDelegate(int index);
     public MoveCompleteDelegate onMoveComplete;

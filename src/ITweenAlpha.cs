@@ -13,9 +13,9 @@ public class ITweenAlpha : MonoBehaviour
 
     public static GameObject current;
     public float delay;
-    [RangeAttribute(0f, 1f)]
+    [Range(0f, 1f)]
     public float from = 1f;
-    [RangeAttribute(0f, 1f)]
+    [Range(0f, 1f)]
     public float to = 1f;
     public float duration = 1f;
 
