@@ -43,10 +43,8 @@ public class PoolsMgr : Utils.Singleton<PoolsMgr>
     Dictionary<string, PoolsOnePool> pool = new Dictionary<string, PoolsOnePool>();
 
     Dictionary<string, PoolsOnePool>.Enumerator tmpEn;
-    Dictionary<string, PoolsOnePool>.Enumerator tmpEn2;
     PoolsCellBase tmpNewCell;
     PoolsOnePool tmpPool;
-    PoolsOnePool tmpPool2;
 
     /// <summary>
     /// Adds at most one cell per unfinished pool per call. A pool is marked complete once active
